@@ -1,0 +1,16 @@
+namespace Daldevel.Utils
+{
+    using System;
+    using System.Collections.Generic;
+
+    public static class EnumerableUtils
+    {
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items)
+            {
+                action(item);
+            }
+        }
+    }
+}
