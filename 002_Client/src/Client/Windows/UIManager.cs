@@ -1,5 +1,6 @@
 namespace Client.Windows
 {
+    using System;
     using System.Linq;
     using System.Security.Cryptography;
     using Daldevel.RemoteDesktopManager.Services;
@@ -23,7 +24,7 @@ namespace Client.Windows
         public static string ShowPasswordGenerator(bool useSymbols, Window parent)
         {
             var password = RandomNumberGenerator.GetString(useSymbols ? Letters + Symbols : Letters, 20);
-            return RunDialog("Password Generator", parent, new Label(password) { Selectable = true }) ? password : string.Empty;
+            return RunDialog("Password Generator", parent, new Label(password) { Selectable = true }, () => password) ?? string.Empty;
         }
 
         /// <summary>
@@ -35,17 +36,20 @@ namespace Client.Windows
             var hosts = new ComboBoxText();
             DataSourceService.DataSource.Connections.Select(connection => connection.Host).Where(host => !string.IsNullOrEmpty(host)).Distinct().ForEach(hosts.AppendText);
             hosts.Active = 0;
-            return RunDialog("Select Host", parent, hosts) ? hosts.ActiveText : null;
+            return RunDialog("Select Host", parent, hosts, () => hosts.ActiveText);
         }
 
-        private static bool RunDialog(string title, Window parent, Widget content)
+        /// <summary>
+        /// Runs a dialog showing content, and returns what answer reads from it on OK, or null.
+        /// </summary>
+        private static string RunDialog(string title, Window parent, Widget content, Func<string> answer)
         {
             var dialog = new Dialog(title, parent, DialogFlags.Modal, "_Cancel", ResponseType.Cancel, "_OK", ResponseType.Ok);
             dialog.ContentArea.PackStart(content, true, true, 6);
             dialog.ShowAll();
-            var ok = dialog.Run() == (int) ResponseType.Ok;
+            var result = dialog.Run() == (int) ResponseType.Ok ? answer() : null;
             dialog.Destroy();
-            return ok;
+            return result;
         }
     }
 }
