@@ -83,7 +83,7 @@ namespace Client.Windows
             OptionManager.Options.QuickConnect.Clear();
             OptionManager.SaveOptions(false);
             this.txtHost.Text = string.Empty;
-            this.cbHosts.Clear();
+            ((ListStore) this.cbHosts.Model).Clear();
             ((ListStore) this.cbHosts.Model).AppendValues(string.Empty);
         }
 
@@ -123,7 +123,7 @@ namespace Client.Windows
 
         private void OnBrowseHosts(object sender, EventArgs args)
         {
-            UIManager.SelectHost(null);
+            this.txtHost.Text = UIManager.SelectHost(null) ?? this.txtHost.Text;
         }
 
         private bool OnConnect()
