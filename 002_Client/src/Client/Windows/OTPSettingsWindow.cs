@@ -158,7 +158,7 @@ namespace Client.Windows
         {
             // Source index 0 means the key is typed in, so no credential ID is reported even when
             // a credential object is held.
-            get => this.selectedCredential == null ? string.Empty : (this.SourceIndex == 0 ? string.Empty : this.selectedCredential.ID.ToString());
+            get => this.SelectedCredential == null ? string.Empty : (this.SourceIndex == 0 ? string.Empty : this.selectedCredential.ID.ToString());
             set
             {
                 // The index resets to 0 first, so an empty or unknown ID leaves the dialog in
@@ -296,7 +296,11 @@ namespace Client.Windows
             }
         }
 
-        private int SourceIndex { get; set; }
+        private int SourceIndex
+        {
+            get => this.cbSourceMode.Active;
+            set => this.cbSourceMode.Active = value;
+        }
 
         #endregion Properties
 
