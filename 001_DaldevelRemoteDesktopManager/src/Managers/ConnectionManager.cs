@@ -18,7 +18,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         public static Connection FindConnection(string id)
         {
-            return DataSourceService.DataSource.Connections.FirstOrDefault(connection => connection.ID == id.ToGuid());
+            var guid = id.ToGuid();
+            return DataSourceService.DataSource.Connections.FirstOrDefault(connection => connection.ID == guid);
         }
     }
 }
