@@ -91,7 +91,7 @@ namespace Daldevel.RemoteDesktopManager
         public const string EXTERNAL_ADDON_FILENAME = "https://remotedesktopmanager.com/productInfo.htm";
         public const string SESSION_TOOL_FILENAME = "https://remotedesktopmanager.com/data/SessionScriptToolInfos.zip";
         public const string SESSION_TOOL_DATA = "https://remotedesktopmanager.com/Download/SessionScriptTool";
-        public const string UPDATE_FEED_URL_FORMAT = "http://daldevel.net/products.htm";
+        public const string UPDATE_FEED_URL_FORMAT = "https://daldevel.net/products.htm";
 
         #endregion
     }

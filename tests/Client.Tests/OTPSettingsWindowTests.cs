@@ -74,6 +74,8 @@ namespace Client.Tests
             window.OTPCredentialId = privateEntry.ID.ToString();
             Assert.Equal(2, Gui.Field<ComboBox>(window, "cbSourceMode").Active);
             Assert.Equal(privateEntry.ID.ToString(), window.OTPCredentialId);
+            Gui.Field<ComboBox>(window, "cbSourceMode").Active = 0;
+            Assert.Equal(string.Empty, window.OTPCredentialId);
             window.Destroy();
         }
     }
