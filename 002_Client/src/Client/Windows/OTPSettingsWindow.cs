@@ -1,18 +1,13 @@
 namespace Client.Windows
 {
     using System;
-    using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using Client.Helpers;
     using Client.Views.Controls;
-    using Daldevel.RemoteDesktopManager;
     using Daldevel.RemoteDesktopManager.Business;
-    using Daldevel.RemoteDesktopManager.Kernel;
     using Daldevel.RemoteDesktopManager.Managers;
     using Daldevel.Utils;
     using Gtk;
-    using Range = Daldevel.RemoteDesktopManager.Business.Range;
-    using UI = Daldevel.RemoteDesktopManager.Business.UI;
 
     /// <summary>
     /// Dialog for the one-time-password settings of a credential. Either the key, code size, hash

@@ -2,16 +2,11 @@ namespace Client.Windows
 {
     using Client.Helpers;
     using Client.Views.Controls;
-    using Daldevel.RemoteDesktopManager;
     using Daldevel.RemoteDesktopManager.Business;
     using Daldevel.RemoteDesktopManager.Kernel;
-    using Daldevel.RemoteDesktopManager.Managers;
     using Daldevel.Utils;
     using Gtk;
-    using Range = Daldevel.RemoteDesktopManager.Business.Range;
-    using UI = Daldevel.RemoteDesktopManager.Business.UI;
     using System;
-    using Panel = Daldevel.RemoteDesktopManager.Business.Panel;
 
     /// <summary>
     /// Account settings for the password server. With no connection, the user-wide settings are

@@ -5,14 +5,11 @@ namespace Client.Windows
     using Daldevel.Drawing;
     using Daldevel.RemoteDesktopManager;
     using Daldevel.RemoteDesktopManager.Business;
-    using Daldevel.RemoteDesktopManager.Kernel;
     using Daldevel.RemoteDesktopManager.Managers;
     using Daldevel.RemoteDesktopManager.Services;
     using Daldevel.RemoteDesktopManager.Services.Managers;
     using Daldevel.Utils;
     using Gtk;
-    using Range = Daldevel.RemoteDesktopManager.Business.Range;
-    using UI = Daldevel.RemoteDesktopManager.Business.UI;
     using System;
     using System.Linq;
 
