@@ -97,7 +97,7 @@ namespace Client.Windows
 
             if (item != null)
             {
-                this.imgType.Pixbuf = (Gdk.Pixbuf) item.Image;
+                this.imgType.Pixbuf = item.Image;
                 this.currentItem = item;
             }
 
@@ -133,17 +133,10 @@ namespace Client.Windows
                 return false;
             }
 
-            var result = QuickConnectManager.QuickConnect(new QuickConnectParameter { HostName = host, UserName = username,
+            return QuickConnectManager.QuickConnect(new QuickConnectParameter { HostName = host, UserName = username,
                 Password = StringUtils.ToSecureString(password),
                 QuickConnectType = OptionManager.Options.QuickConnectType,
                 ConnectionMode = OptionManager.Options.DefaultOpenEmbedded ? OpenConnectionMode.Embedded : OpenConnectionMode.Default });
-
-            if (!result)
-            {
-                return false;
-            }
-
-            return true;
         }
 
         private void InitializeConnectTypes()
@@ -198,7 +191,7 @@ namespace Client.Windows
 
             if (this.currentItem != null)
             {
-                this.imgType.Pixbuf = (Gdk.Pixbuf) this.currentItem.Image;
+                this.imgType.Pixbuf = this.currentItem.Image;
             }
         }
         #endregion Methods
